@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class LookAtBehaviour : MonoBehaviour
+{
+    public Transform Target;
+
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Target != null)
+        {
+            transform.LookAt(Target);
+        }
+        
+    }
+}
