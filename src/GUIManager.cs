@@ -225,7 +225,7 @@ public class GUIManager : MonoBehaviour
                 }
             break;
             case MainStates.PauseSetting:
-                if (SettingsScreen.activeSelf == false)
+                if (PauseScreen.activeSelf == false)
                 {
                     AdmobHandler.Instance.ShowInterstitial();
                     MainScreen.SetActive(false);
