@@ -13,8 +13,7 @@ namespace UnityEngine
         public static string PrefsPath = "playerprefs.txt";
         public static readonly List<string> Heard = new List<string>();
         public static bool Over { get; private set; }
-        public static bool Quitting => quitting;
-        internal static bool quitting;
+        public static bool Quitting { get; internal set; }
         internal static string loading;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<(GameObject target, float seconds)> destroying = new List<(GameObject, float)>();
@@ -27,7 +26,7 @@ namespace UnityEngine
         {
             foreach (var o in objects.ToList()) Kill(o);
             destroying.Clear();
-            (Over, quitting, loading, Time.timeScale, Time.deltaTime) = (false, false, null, 1, 0);
+            (Over, Quitting, loading, Time.timeScale, Time.deltaTime) = (false, false, null, 1, 0);
             Input.axes["Horizontal"] = Input.axes["Vertical"] = 0;
             Input.released.Clear();
             Heard.Clear();
@@ -85,7 +84,7 @@ namespace UnityEngine
                 loading = null;
                 scenes[scene]();
             }
-            if (quitting) Quit();
+            if (Quitting) Quit();
         }
 
         // OnApplicationQuit on every script, then the prefs are saved.

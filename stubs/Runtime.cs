@@ -33,7 +33,7 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static void OpenURL(string url) => Console.WriteLine("Opening URL " + url);
-        public static void Quit() => Engine.quitting = true;
+        public static void Quit() => Engine.Quitting = true;
     }
 
     // Kept as lines "key=value" in the file at Engine.PrefsPath.
