@@ -24,13 +24,19 @@ namespace UnityEngine
         // A new run of the game: fresh input, time, prefs read again, then the scene.
         public static void Launch(string scene)
         {
-            foreach (var o in objects.ToList()) Kill(o);
             destroying.Clear();
             (Over, Quitting, loading, Time.timeScale, Time.deltaTime) = (false, false, null, 1, 0);
             Input.axes["Horizontal"] = Input.axes["Vertical"] = 0;
             Input.released.Clear();
             Heard.Clear();
             PlayerPrefs.Reload();
+            Load(scene);
+        }
+
+        // Every object of the running scene is destroyed and the scene is built again.
+        static void Load(string scene)
+        {
+            foreach (var o in objects.ToList()) Kill(o);
             scenes[scene]();
         }
 
@@ -79,10 +85,9 @@ namespace UnityEngine
             }
             if (loading != null)
             {
-                foreach (var o in objects.ToList()) Kill(o);
                 var scene = loading;
                 loading = null;
-                scenes[scene]();
+                Load(scene);
             }
             if (Quitting) Quit();
         }
