@@ -85,6 +85,7 @@ public static class CarScene
 
         var camera = new GameObject("Camera");
         camera.transform.position = new Vector3(0, 4, -8);
+        camera.tag = "MainCamera";
         camera.AddComponent<Camera>();
         camera.AddComponent<CamraFollow>();
         Thing("Spectator", "Untagged", new Vector3(8, 1, 15), true).AddComponent<LookAtBehaviour>().Target = player.transform;

@@ -381,7 +381,7 @@ public class GUIManager : MonoBehaviour
        
         if (Input.GetKeyUp(KeyCode.Escape))
         {
-            OnSettingClicked();
+            OnMainClicked();
         }
     }
     public void OnSoundOnClicked()

@@ -42,6 +42,8 @@ public class RatePopup : MonoBehaviour
 				showPopupNum = showPopupRepetative;
 				ratePopupOBJ.SetActive (true);
 			}
+			PlayerPrefs.SetInt("showpopup", showPopupNum);
+			PlayerPrefs.Save();
 		}
 	}
 
@@ -51,7 +53,7 @@ public class RatePopup : MonoBehaviour
 		if (isAmazon) {
 			Application.OpenURL (amazonRateURL);
 		} else {
-			Application.OpenURL (androidRateURL);
+			Application.OpenURL (Application.platform == RuntimePlatform.IPhonePlayer ? iosRateURL : androidRateURL);
 		}
 	}
 
@@ -61,6 +63,8 @@ public class RatePopup : MonoBehaviour
 		Rate();
 		// -1 disables the popup for good once saved.
 		showPopupNum = -1;
+		PlayerPrefs.SetInt("showpopup", showPopupNum);
+		PlayerPrefs.Save();
 		ratePopupOBJ.SetActive(false);
 	}
 
@@ -75,8 +79,8 @@ public class RatePopup : MonoBehaviour
 	//Gets called before the scene is unloaded and the application closes
 	void OnApplicationQuit()
 	{
-		// The counter is stored only here, so changes made during a session persist only after a
-		// normal quit.
+		// A launch's count and a rating are saved when made, so they persist when the app is
+		// killed without a quit.
 		PlayerPrefs.SetInt("showpopup", showPopupNum);
 	}
 

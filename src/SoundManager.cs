@@ -59,11 +59,11 @@
         }
         public void OnMusic()
         {
-            soundSource.volume = 1;
+            musicSound.volume = 1;
         }
         public void Offmusic()
         {
-            soundSource.volume = 0;
+            musicSound.volume = 0;
     }
 
         }

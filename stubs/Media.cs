@@ -46,8 +46,8 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        // The scene's camera.
-        public static Camera current => Engine.Active().Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        // The first active camera tagged "MainCamera".
+        public static Camera main => Engine.Active().Where(o => o.tag == "MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
     }
 
     public class Animator : Behaviour

@@ -24,7 +24,7 @@ namespace UnityEngine
         public static float GetAxis(string axisName) => axes[axisName];
     }
 
-    public enum RuntimePlatform { Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
     public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 

@@ -4,6 +4,12 @@ using Xunit;
 
 public class MenuTests : Play
 {
+    // The Settings button clicked in every frame, as the engine's UI does it within a frame.
+    class SettingsButton : MonoBehaviour
+    {
+        void Update() => GUIManager.Instance.OnSettingClicked();
+    }
+
     [Fact]
     public void LaunchShowsTheMainMenuWithTheSavedSoundSwitches()
     {
@@ -26,6 +32,11 @@ public class MenuTests : Play
         Do("run 1");
         Assert.Equal(GUIManager.MainStates.Main, State);
         Assert.False(Shown("SettingsScreen"));
+        var menu = GUIManager.Instance;
+        Find("Canvas").AddComponent<SettingsButton>();
+        Do("key Escape", "run 2");
+        Assert.NotSame(menu, GUIManager.Instance);
+        Assert.Equal(GUIManager.MainStates.Main, State);
 
         Do("click OnInstructionClicked", "run 1");
         Assert.True(Shown("InstructionsScreen"));
@@ -51,10 +62,10 @@ public class MenuTests : Play
         Program.Launch();
         Assert.False(SoundManager.Instance.soundSource.enabled || SoundManager.Instance.musicSound.enabled);
         Do("click Offmusic", "click OnSoundOffClicked", "click OnCarSoundOffClicked", "click OnGameClicked", "run 1", "show");
-        Assert.Equal(1, Printed("heard: button"));
-        Assert.Equal(1, Printed("audio Effects: on, volume 0"));
-        Do("click OnMusic", "click OnPauseClicked", "show");
-        Assert.Equal(2, Printed("heard: button"));
+        Assert.Equal(1, Printed("heard: button x2, car"));
+        Assert.Equal(1, Printed("audio Music: on, volume 0"));
+        Do("click OnMusic", "show");
+        Assert.Equal(1, Printed("audio Music: on, volume 1"));
         Program.Launch();
         Assert.True(SoundManager.Instance.soundSource.enabled && SoundManager.Instance.musicSound.enabled);
     }
@@ -106,7 +117,7 @@ public class MenuTests : Play
         File.WriteAllText(Engine.PrefsPath, "showpopup=1\n");
         Program.Launch();
         Assert.True(Popup);
-        Do("click RateNow", "quit");
+        Do("click RateNow");
         Assert.Equal(1, Printed("Opening URL market://details?id="));
         Assert.False(Popup);
         for (int i = 0; i < 6; i++)
