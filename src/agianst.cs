@@ -41,8 +41,6 @@ public class agianst : MonoBehaviour
         }
         
         float moveSpeed = 5;
-        float translation = Input.GetAxis("Horizontal") ;
-        float translation1 = Input.GetAxis("Vertical") ;
         transform.Translate(Vector3.forward * moveSpeed * Time.deltaTime);
     }
 
@@ -55,7 +53,6 @@ public class agianst : MonoBehaviour
             Debug.Log("SCore ADDED");
              wasHitByPlayer = true;   
             rb.constraints = RigidbodyConstraints.None;
-            float velocty = 10f;
             if(coll.gameObject.transform.position.x > gameObject.transform.position.x)
             {
                 Debug.Log("APPLYING RIGHT");

@@ -38,8 +38,6 @@ public class truck : MonoBehaviour
     {
         SoundManager.Instance.PlayTruckCarSound();
         float moveSpeed = 10;
-        float translation = Input.GetAxis("Horizontal") ;
-        float translation1 = Input.GetAxis("Vertical") ;
         transform.Translate(Vector3.forward * moveSpeed * Time.deltaTime);
     }
 }
