@@ -92,8 +92,7 @@ public class GUIManager : MonoBehaviour
             CarsoundOnButton.SetActive(false);
         }
 
-        int i = PlayerPrefs.GetInt("restart", 0);
-        if (i == 1)
+        if (PlayerPrefs.GetInt("restart", 0) == 1)
         {
             Time.timeScale = 1;
             currentState = MainStates.Game;
@@ -118,10 +117,10 @@ public class GUIManager : MonoBehaviour
     {
 
        
-            highScore.text = string.Empty + PlayerPrefs.GetInt("highscore",0);
-            Score.text = string.Empty + ScoreManager.Instance.score;
-            HSCORE.text = string.Empty + PlayerPrefs.GetInt("highscore",0);
-            CurrentScore.text = string.Empty + ScoreManager.Instance.score;
+            highScore.text = PlayerPrefs.GetInt("highscore",0).ToString();
+            Score.text = ScoreManager.Instance.score.ToString();
+            HSCORE.text = PlayerPrefs.GetInt("highscore",0).ToString();
+            CurrentScore.text = ScoreManager.Instance.score.ToString();
        
 
        

@@ -68,8 +68,7 @@ public class Movements : MonoBehaviour
         }
         foreach (ContactPoint contact in coll.contacts)
         {
-            Vector3 normal = contact.normal;
-            Debug.DrawRay(contact.point, normal, Color.red);
+            Debug.DrawRay(contact.point, contact.normal, Color.red);
         }
 
          if(coll.gameObject.tag == "new")
