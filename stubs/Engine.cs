@@ -26,7 +26,7 @@ namespace UnityEngine
         {
             destroying.Clear();
             (Over, Quitting, loading, Time.timeScale, Time.deltaTime) = (false, false, null, 1, 0);
-            Input.axes["Horizontal"] = Input.axes["Vertical"] = 0;
+            Input.axes["Horizontal"] = 0;
             Input.released.Clear();
             Heard.Clear();
             PlayerPrefs.Reload();
